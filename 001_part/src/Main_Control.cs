@@ -105,6 +105,18 @@ public class Main_Control : MonoBehaviour
 			}
 		}
 
+		// The 3D Pause button sets isPause: the game pauses and the 3D pause menu is made once.
+		if (isPause && !GameObject.Find("Pause_text"))
+		{
+			GUIManager.ispaused = true;
+			Instantiate(pre_Pause_text).name = "Pause_text";
+			Instantiate(pre_Resume).name = "Resume";
+			Instantiate(pre_Restart).name = "Restart";
+			Instantiate(pre_Quit).name = "Quit";
+		}
+		isPause = false;
+		OnButtonMenu();
+
 		if (GameObject.Find("Pause_text"))
 		{
 			GameObject.Find("Pause_text").GetComponent<GUITexture>().pixelInset = new Rect(Screen.width / 2 - GameObject.Find("Pause_text").GetComponent<GUITexture>().pixelInset.width / 2, GameObject.Find("Pause_text").GetComponent<GUITexture>().pixelInset.y, GameObject.Find("Pause_text").GetComponent<GUITexture>().pixelInset.width, GameObject.Find("Pause_text").GetComponent<GUITexture>().pixelInset.height);

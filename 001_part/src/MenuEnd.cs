@@ -20,6 +20,10 @@ public class MenuEnd : MonoBehaviour {
     public Texture failed; // put your Texture here for the another button in Inspector
     
 	void OnGUI () {
+		if (GUIManager.islosed) {
+			GUI.skin = guiSkin;
+			GUI.Window(0, new Rect(125, 90, 550, 300), FailedWindow, failed);
+		}
 	}
     /// <summary>
     /// Draws the content of the lose window; the buttons are placed relative to posButton, which is

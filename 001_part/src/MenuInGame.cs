@@ -126,9 +126,7 @@ public class MenuInGame : MonoBehaviour
             isWindowAudio = false;
             if (!isWindowQuit)
             {
-                // The name here is "Delivery" with a capital D, while the show step finds
-                // "delivery"; Find matches names exactly.
-                GameObject.Find("Delivery").GetComponent<GUITexture>().enabled = false;
+                GameObject.Find("delivery").GetComponent<GUITexture>().enabled = false;
                 isShowMenuInGame = false;
             }
         }

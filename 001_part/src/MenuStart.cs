@@ -88,16 +88,35 @@ public class MenuStart : MonoBehaviour {
 
         if (GUI.Button(new Rect(fLeft, fTopFirst + (fHeight + fSpace) * 3, fWidth, fHeight), "ABOUT"))
         {
+            if (!isWindowHelp && !isWindowAbout)
+            {
+                isWindowAbout = true;
+            }
         }
 
         if (GUI.Button(new Rect(fLeft, fTopFirst + (fHeight + fSpace) * 4, fWidth, fHeight), "EXIT"))
         {
+            Application.Quit();
         }
 
         if (isWindowHelp)
         {
             // Window id 1 keeps it apart from any window with id 0.
             GUI.Window(1, new Rect(200, 120, 400, 300), windowHelp, string.Empty);
+        }
+
+        if (isWindowAbout)
+        {
+            GUI.Window(2, new Rect(200, 120, 400, 300), windowAbout, string.Empty);
+        }
+    }
+
+    void windowAbout(int id)
+    {
+        GUI.TextArea(new Rect(50, 50, 300, 100), "Publisher: Sample Studio\nwebsite: samplestudio.example\ncontact: contact@samplestudio.example");
+        if (GUI.Button(new Rect(150, 240, 100, 50), "MAIN MENU"))
+        {
+            isWindowAbout = false;
         }
     }
 
