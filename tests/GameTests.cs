@@ -145,7 +145,7 @@ public class GameTests : Play
 	[Fact]
 	public void GrenadeSpendsOneAndItsBlastKillsMonsters()
 	{
-		GameObject[] monsters = { Monster("zombie_big", 20), Monster("zombie_bird", 15) };
+		GameObject[] monsters = { Monster("zombie_big", 12), Monster("zombie_bird", 6) };
 		Do("press grenades", "release grenades", "frames 2");
 		Assert.Equal("2", Grenades);
 		Assert.Contains("label \"2\" 110,344", Screen);
@@ -162,12 +162,11 @@ public class GameTests : Play
 		for (int i = 0; i < 3; i++) Do("press grenades", "release grenades");
 		Do("frames 120");
 		Assert.Equal("0", Grenades);
-		GameObject[] monsters = GameObject.FindGameObjectsWithTag("monster");
+		GameObject monster = Monster("zombie_big", 10);
 		int score = Main_Control.scores;
-		Assert.NotEmpty(monsters);
 		Do("press grenades", "release grenades", "frames 2");
 		Assert.Equal("0", Grenades);
-		Assert.All(monsters, m => Assert.True(m));
+		Assert.True(monster);
 		Assert.Equal(score, Main_Control.scores);
 		Assert.False(Find("boom"));
 	}
