@@ -90,10 +90,11 @@ public static class Levels
 		for (int i = 0; i < 9; i++) Make("position" + i, -8 + 2 * i, 0, 20, "position");
 		Make("Posision_bird1", 0, 3, 22, "position");
 		// The wave's reset reaches every monster up to the spawn points; the grenade's blast, those on the way.
-		Add<Reset>(Make("reset", 0, 0, 12));
-		Box(GameObject.Find("reset"), 40, 20, 32).enabled = false;
-		Add<Boom>(Make("bom", 0, 0, 9));
-		Box(GameObject.Find("bom"), 24, 12, 12).enabled = false;
+		GameObject reset = Make("reset", 0, 0, 12), blast = Make("bom", 0, 0, 9);
+		Add<Reset>(reset);
+		Box(reset, 40, 20, 32).enabled = false;
+		Add<Boom>(blast);
+		Box(blast, 24, 12, 12).enabled = false;
 		Add<Grenades>(Make("grenades", 0, 0, 0)).bigbang = Engine.Prefab("bigbang");
 		GiftBox(Make("giftbox1", 0, 0, 12));
 		GiftBox(Make("giftbox2", -4, 0, 14));
