@@ -55,10 +55,12 @@ namespace UnityEngine
 
 		static string Name(Object o) => o ? o.name : "none";
 
+		/// <summary>From the current window's coordinates to the screen's.</summary>
+		static Rect Shift(Rect r) => new Rect(r.x + offsetX, r.y + offsetY, r.width, r.height);
+
 		static Rect Draw(string kind, Rect r, string text)
 		{
-			r.x += offsetX;
-			r.y += offsetY;
+			r = Shift(r);
 			drawn.Add(kind + " \"" + text?.Replace("\n", "\\n") + "\" " + r);
 			return r;
 		}
@@ -87,7 +89,7 @@ namespace UnityEngine
 
 		public static string TextField(Rect position, string text, int maxLength)
 		{
-			Rect r = new Rect(position.x + offsetX, position.y + offsetY, position.width, position.height);
+			Rect r = Shift(position);
 			if (Input.typed is (Vector2 p, string typed) && r.Contains(p))
 			{
 				text = typed.Length > maxLength ? typed.Substring(0, maxLength) : typed;
@@ -100,7 +102,7 @@ namespace UnityEngine
 		/// <summary>A click inside the slider sets the value by its place along the slider.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
-			Rect r = new Rect(position.x + offsetX, position.y + offsetY, position.width, position.height);
+			Rect r = Shift(position);
 			if (Input.click is Vector2 p && Hit(r)) value = leftValue + (p.x - r.x) / r.width * (rightValue - leftValue);
 			Draw("slider", position, value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
 			return value;
