@@ -25,8 +25,9 @@ public class StartMenuTests : Play
 		Do(click, "frames 1");
 		Assert.Contains("window \"\" 200,120", Screen);
 		Assert.Contains(text, Screen);
-		Do("click 440 400", "frames 1");
+		Do("click 400 385", "frames 1");
 		Assert.DoesNotContain("window", Screen);
+		Assert.False(Engine.quit);
 	}
 
 	[Fact]
@@ -63,13 +64,16 @@ public class InGameButtonTests : Play
 		Assert.Contains("guitexture delivery", Screen);
 		Do("click 400 250", "frames 1");
 		Assert.Contains("button \"OFF\" 425,190", Screen);
-		Do("click 470 200");
+		Do("click 450 215");
 		Assert.False(listener.enabled);
-		Do("click 330 200");
-		Assert.True(listener.enabled);
-		Do("click 310 300", "frames 1");
+		Do("click 350 305", "frames 1");
 		Assert.DoesNotContain("RESTART", Screen);
 		Assert.DoesNotContain("guitexture delivery", Screen);
+		Do("click 745 80");
+		Assert.EndsWith("sound click_btn (muted)\nad interstitial loaded", Events);
+		Do("click 395 176", "click 700 30", "click 400 250", "click 350 215", "click 350 305", "click 745 80");
+		Assert.True(listener.enabled);
+		Assert.EndsWith("sound click_btn\nad interstitial loaded", Events);
 		Assert.DoesNotContain("error", Events);
 	}
 
@@ -105,7 +109,7 @@ public class InGameButtonTests : Play
 	}
 
 	[Fact]
-	public void PauseObjectShowsThePauseMenuOnceAndResumeRemovesIt()
+	public void PauseObjectShowsThePauseMenuOnceAndEitherResumeRemovesIt()
 	{
 		Do("press Pause", "release Pause", "press Pause", "release Pause");
 		Assert.True(GUIManager.ispaused);
@@ -115,6 +119,12 @@ public class InGameButtonTests : Play
 		Assert.False(GUIManager.ispaused);
 		Assert.False(Find("Resume"));
 		Assert.DoesNotContain("Pause_text", Screen);
+		Do("press Pause", "release Pause", "click 395 176", "frames 1");
+		Assert.False(GUIManager.ispaused);
+		Assert.False(Find("Pause_text"));
+		Do("press Pause", "release Pause");
+		Assert.True(GUIManager.ispaused);
+		Assert.Equal(3, Count(Events, "ad interstitial loaded"));
 	}
 
 	[Fact]

@@ -46,11 +46,15 @@ namespace UnityEngine
 		internal static List<string> drawn = new List<string>();
 		internal static string focused, nextControlName;
 		static float offsetX, offsetY;
+		static List<Rect> windows = new List<Rect>(), lastWindows = new List<Rect>();
+		static int windowDepth;
 
 		internal static void Begin()
 		{
 			drawn = new List<string>();
 			offsetX = offsetY = 0;
+			lastWindows = windows;
+			windows = new List<Rect>();
 		}
 
 		static string Name(Object o) => o ? o.name : "none";
@@ -65,10 +69,10 @@ namespace UnityEngine
 			return r;
 		}
 
-		/// <summary>The first control drawn over this frame's click takes it.</summary>
+		/// <summary>The first control drawn over this frame's click takes it; windows drawn in the last frame lie on top.</summary>
 		static bool Hit(Rect r)
 		{
-			if (Input.click is Vector2 p && r.Contains(p))
+			if (Input.click is Vector2 p && r.Contains(p) && (windowDepth > 0 || !lastWindows.Exists(w => w.Contains(p))))
 			{
 				Input.click = null;
 				return true;
@@ -114,10 +118,13 @@ namespace UnityEngine
 		static void Window(Rect clientRect, WindowFunction func, int id, string title)
 		{
 			Rect r = Draw("window", clientRect, title);
+			windows.Add(r);
 			float x = offsetX, y = offsetY;
 			offsetX = r.x;
 			offsetY = r.y;
+			windowDepth++;
 			func(id);
+			windowDepth--;
 			offsetX = x;
 			offsetY = y;
 		}

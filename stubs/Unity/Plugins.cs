@@ -1,5 +1,5 @@
 // Stand-ins for the ad plugin (AdmobAd: keeps and prints the banner shown or hidden and the interstitials
-// loaded, and shows no real ad) and the notification plugin (NotificationCenter: keeps the posted names).
+// loaded, and shows no real ad) and the notification plugin (NotificationCenter: keeps and prints the posted names).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -29,5 +29,10 @@ public class NotificationCenter
 	public readonly List<string> posted = new List<string>();
 
 	public static NotificationCenter DefaultCenter() => center;
-	public void PostNotification(Component sender, string name) => posted.Add(name);
+
+	public void PostNotification(Component sender, string name)
+	{
+		posted.Add(name);
+		Engine.Print("notify " + name);
+	}
 }

@@ -3,6 +3,7 @@
 // sound, animation and the plain rest.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 
@@ -148,7 +149,12 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Engine.Print("sound " + (clip ? clip.name : "none"));
+		/// <summary>Muted when no enabled AudioListener is live or the volume is 0.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			bool heard = AudioListener.volume > 0 && Engine.Live.Any(o => o.components.OfType<AudioListener>().Any(l => l.enabled));
+			Engine.Print("sound " + (clip ? clip.name : "none") + (heard ? "" : " (muted)"));
+		}
 	}
 
 	public class AudioListener : Behaviour
