@@ -29,9 +29,11 @@ public static class Levels
 
 	static void ZombieCity()
 	{
-		// The gun turns about its pivot; its collider is the barrel, ahead of the pivot, which meets the side walls.
+		// The gun turns about its pivot. The barrel's collider, ahead of the pivot, meets the side walls; the
+		// pivot's meets the monsters that reach the gun, whichever way it points.
 		GameObject gun = Make("control_gun", 0, 0, 0);
 		Box(gun, 0.5f).center = new Vector3(0, 0, 3);
+		Box(gun, 1);
 		Add<RotateGun>(gun);
 		Add<Reload>(gun);
 		Bullet ammo = Add<Bullet>(gun);
@@ -101,6 +103,8 @@ public static class Levels
 		Box(Make("behind_wall", 0, 0, -4), 20, 4, 1);
 		Box(Make("ground", 0, -3, 20, "dirt"), 100, 1, 100);
 		Box(Make("far_wall", 0, 0, 45, "metal"), 200, 40, 1);
+		// A bank of dirt before the right half of the far wall takes the bullets fired well to the right.
+		Box(Make("bank", 30, 0, 44, "dirt"), 40, 40, 1);
 		Add<Pause>(Make("Pause", 0, 0, 0));
 	}
 

@@ -56,6 +56,9 @@ public class GameTests : Play
 		Do("up", "frames 60");
 		Assert.True(Find("particle_metal(Clone)"));
 		Assert.Equal(clip.num_Bullet, Count(Screen, "guitexture gui_Bullet"));
+		Assert.False(Find("particle_dirt(Clone)"));
+		Do("down 300 240", "move 600 240", "frames 5", "up", "frames 80");
+		Assert.True(Find("particle_dirt(Clone)"));
 	}
 
 	[Fact]
@@ -119,10 +122,15 @@ public class GameTests : Play
 		Assert.True(Find("bloodSplash(Clone)"));
 	}
 
-	[Fact]
-	public void MonsterReachingTheGunCostsTenHealthAndLeavesAHealthDrop()
+	[Theory]
+	[InlineData(400, 4.6f)]
+	[InlineData(750, 1.7f)]
+	public void MonsterReachingTheGunCostsTenHealthAndLeavesAHealthDrop(int dragTo, float z)
 	{
-		GameObject monster = Monster("zombie_big", 4.6f);
+		Do("down 400 240");
+		for (int x = 450; x <= dragTo; x += 50) Do("move " + x + " 240");
+		Do("up", "frames 30");
+		GameObject monster = Monster("zombie_big", z);
 		Do("frames 40");
 		Assert.False(monster);
 		Assert.Equal(90, Health._Health);
@@ -288,9 +296,9 @@ public class GameTests : Play
 		Assert.Contains("guitexture crosshair: AimNot 368,208 64x64", Screen);
 		Do("touch 400 240");
 		Assert.Contains("guitexture crosshair: AimTexture", Screen);
-		Assert.Contains("Aiming", NotificationCenter.DefaultCenter().posted);
+		Assert.EndsWith("notify Aiming", Events);
 		Do("touch 100 100");
 		Assert.Contains("guitexture crosshair: AimNot", Screen);
-		Assert.Single(NotificationCenter.DefaultCenter().posted);
+		Assert.Equal(1, Count(Events, "notify"));
 	}
 }

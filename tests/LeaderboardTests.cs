@@ -99,7 +99,7 @@ public class LeaderboardTests : Play
 		LoseTheGame();
 		Do("frames 60");
 		Assert.Contains("NEW RECORD in LEADERBOARD !!!", Screen);
-		Assert.Contains("MAX \\n SCORE: 700", Screen);
+		Assert.Contains("MAX \\n SCORE: 700, MAX WAVE:1", Screen);
 		Assert.Equal(700, PlayerPrefs.GetInt("top_score"));
 		Assert.Equal(1, PlayerPrefs.GetInt("top_level"));
 		Assert.Contains("/QW5u/700/0/1 -> 200", Events);

@@ -105,6 +105,7 @@ public class GUIManager : MonoBehaviour {
 		
 		GUI.Box(new Rect(10,10,155,75),coins_bg);
 		if(!ispaused && !islosed ){
+			showStartApp=false;
 			if (GUI.Button(new Rect(670,10,82,83),pause_btn)) {
 				click_btn_f();
 				ispaused=true;

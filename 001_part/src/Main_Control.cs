@@ -83,6 +83,7 @@ public class Main_Control : MonoBehaviour
 				PlayerPrefs.SetInt("top_score", Main_Control.scores);
 				PlayerPrefs.SetInt("top_level",level);
 				top_scores = scores;
+				top_level = level;
 				StartCoroutine(senddata());
 			}
 		}
@@ -105,7 +106,8 @@ public class Main_Control : MonoBehaviour
 			}
 		}
 
-		// The 3D Pause button sets isPause: the game pauses and the 3D pause menu is made once.
+		// The 3D Pause button sets isPause: the game pauses and the 3D pause menu is made once;
+		// whenever the game is not paused, the menu is gone.
 		if (isPause && !GameObject.Find("Pause_text"))
 		{
 			GUIManager.ispaused = true;
@@ -116,6 +118,7 @@ public class Main_Control : MonoBehaviour
 		}
 		isPause = false;
 		OnButtonMenu();
+		if (!GUIManager.ispaused) DestroyButtonMenu();
 
 		if (GameObject.Find("Pause_text"))
 		{
