@@ -206,7 +206,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void ScoreOfAThousandStartsWaveTwoAndClearsMonsters()
+	public void ScoreAtOrPastAThresholdStartsTheNextWaveAndClearsMonsters()
 	{
 		Do("frames 110");
 		GameObject[] monsters = GameObject.FindGameObjectsWithTag("monster");
@@ -217,9 +217,11 @@ public class GameTests : Play
 		Assert.Contains("guitext wave: Next Wave 2", Screen);
 		Assert.All(monsters, m => Assert.False(m));
 		Assert.True(Find("particle"));
-		Main_Control.scores = 2200;
+		Main_Control.scores = 3500;
 		Do("frames 1");
 		Assert.Contains("guitext wave: Next Wave 3", Screen);
+		Do("frames 3");
+		Assert.Contains("guitext wave: Next Wave 4", Screen);
 	}
 
 	[Fact]
