@@ -73,7 +73,7 @@ public class LeaderboardTests : Play
 	public void NameWhoseBase64HoldsASlashIsKeptWhole()
 	{
 		OpenLeaderboard("Zoë?", 100, 1);
-		Assert.Contains("/Wm/Dqz8=/100/0/1 -> 200", Events);
+		Assert.Contains("/" + SystemInfo.deviceUniqueIdentifier + "/Wm%2FDqz8%3D/100/0/1 -> 200", Events);
 		Assert.Contains("label \"Zoë?\" 370,215", Screen);
 	}
 

@@ -81,24 +81,22 @@ public class MainMenu : MonoBehaviour
             // least five long.
             username = (("Player-" + SystemInfo.deviceUniqueIdentifier.Substring(0, 5)));
         }
-        // All three requests start together; only sendscore's upload matters, and the reads may
-        // finish before the new score is stored.
+        // The reads start once the upload is done, so they show the new score.
         StartCoroutine_Auto(sendscore());
-        StartCoroutine_Auto(getdata());
-        StartCoroutine_Auto(getdataTop());
     }
     
     public virtual IEnumerator sendscore()
     {
-        // The name is Base64-encoded before going into the URL path; standard Base64 can still
-        // contain '/' and '+'.
+        // The name is Base64-encoded, then escaped, so its '/' and '+' stay in one URL path segment.
         System.Byte[] bytesToEncode = System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString("username", "PlayerName"));
-        string encodedText = System.Convert.ToBase64String(bytesToEncode);
+        string encodedText = System.Uri.EscapeDataString(System.Convert.ToBase64String(bytesToEncode));
         // Path order is device id, encoded name, top score, a fixed 0, then top level (defaulting
         // to 1).
         string webtext = (((((((("http://leaderboard.example/leaderboardudid/savedata/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier) + "/") + encodedText) + "/") + PlayerPrefs.GetInt("top_score")) + "/0/") + PlayerPrefs.GetInt("top_level", 1)));
         WWW request = new WWW(webtext);
         yield return request;
+        StartCoroutine_Auto(getdata());
+        StartCoroutine_Auto(getdataTop());
     }
     
     public virtual void click_btn_f()

@@ -54,7 +54,7 @@ public class LeaderboardServer
 			while (!string.IsNullOrEmpty(reader.ReadLine())) { }
 			string target = request.Length > 1 ? request[1] : "/";
 			string path = Uri.TryCreate(target, UriKind.Absolute, out Uri uri) ? uri.AbsolutePath : target;
-			byte[] body = Encoding.UTF8.GetBytes(Respond(path.TrimStart('/').Split('/')));
+			byte[] body = Encoding.UTF8.GetBytes(Respond(path.TrimStart('/').Split('/').Select(Uri.UnescapeDataString).ToArray()));
 			byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
 			stream.Write(head);
 			stream.Write(body);
