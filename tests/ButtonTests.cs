@@ -82,7 +82,7 @@ public class InGameButtonTests : Play
 	{
 		Do("click 700 30", "click 400 190", "frames 1");
 		Assert.DoesNotContain("RESUME", Screen);
-		Assert.DoesNotContain("guitexture title", Screen);
+		Assert.DoesNotContain("guitexture delivery", Screen);
 		Do("click 700 30", "click 400 300", "frames 1");
 		Assert.Contains("label \"Are you quit game?\"", Screen);
 		Do("click 460 360", "frames 1");

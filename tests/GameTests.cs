@@ -21,26 +21,35 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void MonstersSpawnFiveAtMostAndWalkAtTheGun()
+	public void MonstersSpawnAtTwoFiveAndNineSecondsAndWalkAtTheGun()
 	{
 		Do("frames 98");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("monster"));
 		Do("frames 20");
-		GameObject[] monsters = GameObject.FindGameObjectsWithTag("monster");
-		Assert.Equal(5, monsters.Length);
-		Assert.All(monsters, m => Assert.Equal("zombie_big", m.name));
+		GameObject m = Assert.Single(GameObject.FindGameObjectsWithTag("monster"));
+		Assert.Equal("zombie_big", m.name);
 		// Spawn points stand at x = -8, -6 ... 8 and z = 20; walking at the gun keeps x / z.
-		Assert.All(monsters, m => Assert.InRange(m.transform.position.z, 18, 20));
-		foreach (GameObject m in monsters)
-		{
-			float x = m.transform.position.x / m.transform.position.z * 20;
-			Assert.Equal(MathF.Round(x / 2) * 2, x, 0.01f);
-			Assert.InRange(x, -8.01f, 8.01f);
-		}
+		Assert.InRange(m.transform.position.z, 18, 20);
+		float x = m.transform.position.x / m.transform.position.z * 20;
+		Assert.Equal(MathF.Round(x / 2) * 2, x, 0.01f);
+		Assert.InRange(x, -8.01f, 8.01f);
 		Assert.Contains("sound monster2", Events);
 		Do("frames 100");
-		Assert.All(monsters, m => Assert.InRange(m.transform.position.z, 11, 14));
-		Assert.Equal(5, GameObject.FindGameObjectsWithTag("monster").Length);
+		Assert.InRange(m.transform.position.z, 11, 14);
+		Do("frames 20");
+		Assert.Single(GameObject.FindGameObjectsWithTag("monster"));
+		Do("frames 20");
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("monster").Length);
+		Do("frames 200");
+		Assert.Contains(GameObject.FindGameObjectsWithTag("monster"), b => b.name == "zombie_bird");
+	}
+
+	[Fact]
+	public void NoMonsterSpawnsWhileFiveAreAlive()
+	{
+		GameObject[] placed = { Monster("zombie_big", 40), Monster("zombie_big", 44), Monster("zombie_bird", 48), Monster("zombie_big", 52), Monster("zombie_big", 56) };
+		Do("frames 120");
+		Assert.Equal(placed.OrderBy(m => m.transform.position.z), GameObject.FindGameObjectsWithTag("monster").OrderBy(m => m.transform.position.z));
 	}
 
 	[Fact]
@@ -264,7 +273,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void LosingOfflineShowsThePanelAndSavesNoBestScore()
+	public void LosingOfflineShowsThePanelAndSavesTheBestScoreWithNoUpload()
 	{
 		Main_Control.scores = 300;
 		LoseTheGame();
@@ -273,7 +282,7 @@ public class GameTests : Play
 		Assert.Contains("box \"losed_bg\" 200.5,177", screen);
 		Assert.Contains("SCORE: 300, WAVE: 1", screen);
 		Assert.Contains("No internet connection !!!", screen);
-		Assert.False(PlayerPrefs.HasKey("top_score"));
+		Assert.Equal(300, PlayerPrefs.GetInt("top_score"));
 		Assert.DoesNotContain("savedata", Events);
 		Assert.Contains("ad banner hidden", Events);
 		Do("frames 60");

@@ -10,7 +10,7 @@ public class Boom : MonoBehaviour {
 	void Update () {
 	}
 	void OnCollisionEnter(Collision col) {
-		if(!GUIManager.ispaused||!GUIManager.islosed){
+		if(!GUIManager.ispaused&&!GUIManager.islosed){
 			// Matches by object name, so spawned monsters must keep the names CreateMonster gives
 			// them.
 			if(col.gameObject.name=="zombie_big" || col.gameObject.name=="zombie_small"||col.gameObject.name=="zombie_bird"){

@@ -15,6 +15,7 @@ public class CreateMonster : MonoBehaviour {
 	private int currentPosition;
 	private int bird1;
 	private int bird2;
+	private bool isCreating;
 	// Use this for initialization
 	void Start () {
 		// Search order is not fixed, so the bird spawn point is found by name, not by index.
@@ -22,13 +23,14 @@ public class CreateMonster : MonoBehaviour {
 	}
 	void FixedUpdate()
 	{
-		if(GUIManager.ispaused==false&&GUIManager.islosed==false){
+		if(GUIManager.ispaused==false&&GUIManager.islosed==false&&!isCreating){
+			isCreating=true;
 			StartCoroutine(CreateZombie());
 		}
 	}
 	/// <summary>
 	/// Tries one of each kind at 2, 5 and 9 seconds after start (2, 2+3, 5+4), each only while
-	/// fewer than 5 monsters exist.
+	/// fewer than 5 monsters exist; the next round starts when this one ends.
 	/// </summary>
 	IEnumerator CreateZombie()
 	{
@@ -41,7 +43,7 @@ public class CreateMonster : MonoBehaviour {
 		yield return new WaitForSeconds(4.0f);
 		if(CheckSumZombie()<5)
 			CreateZombieBird();
-		
+		isCreating=false;
 	}
 	/// <summary>
 	/// Counts every object tagged monster, so the cap of 5 covers all kinds together.

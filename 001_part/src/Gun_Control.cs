@@ -15,13 +15,13 @@ public class Gun_Control : MonoBehaviour {
 		// Left and right are checked separately, so one call can turn both ways.
 		if(left)
 		{
-			if(GameObject.Find("control_gun").transform.rotation.y >23)
+			if(GameObject.Find("control_gun").transform.eulerAngles.y >23)
 				gameObject.transform.Rotate(0,-1,0);
 			else gameObject.transform.Rotate(0,0,0);
 		}
 		if(right)
 		{
-			if(GameObject.Find("control_gun").transform.rotation.y <340)
+			if(GameObject.Find("control_gun").transform.eulerAngles.y <340)
 				gameObject.transform.Rotate(0,1,0);
 			else gameObject.transform.Rotate(0,0,0);
 		}

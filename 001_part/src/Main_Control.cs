@@ -76,15 +76,16 @@ public class Main_Control : MonoBehaviour
 		if ( Health._Health<1){
 			GUIManager.islosed = true;
 			level = GameObject.Find("Main Camera").GetComponent<NextWave>()._INextWave;
-			// The new best score is saved locally only when there is internet access, so best
-			// scores made offline are never stored.
-			if (scores > top_scores && GUIManager.hasInternet)
+			// The new best score is saved locally always and uploaded only when there is internet
+			// access; the main menu uploads the saved best score when it starts.
+			if (scores > top_scores)
 			{
 				PlayerPrefs.SetInt("top_score", Main_Control.scores);
 				PlayerPrefs.SetInt("top_level",level);
 				top_scores = scores;
 				top_level = level;
-				StartCoroutine(senddata());
+				if (GUIManager.hasInternet)
+					StartCoroutine(senddata());
 			}
 		}
 
@@ -127,12 +128,12 @@ public class Main_Control : MonoBehaviour
 	}
 
     /// <summary>
-    /// The player name is Base64 encoded so it can go into the URL path as one segment.
+    /// The player name is Base64 encoded, then escaped, so it goes into the URL path as one segment.
     /// </summary>
     IEnumerator senddata()
     {
         byte[] bytesToEncode = System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString("username", "PlayerName"));
-        string encodedText = System.Convert.ToBase64String(bytesToEncode);
+        string encodedText = System.Uri.EscapeDataString(System.Convert.ToBase64String(bytesToEncode));
 
         string webtext = "http://www.leaderboard.example/leaderboardudid/savedata/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier + "/" + encodedText + "/" + scores+"/0/"+level + "";
         WWW request = new WWW(webtext);

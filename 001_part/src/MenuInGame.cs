@@ -70,8 +70,8 @@ public class MenuInGame : MonoBehaviour
 
             if (GUI.Button(new Rect(fLeft, fTopFirst + fHeight + fSpace, fWidth, fHeight), "RESUME") && !isWindowAudio)
             {
-                #region========Title.png==============
-                GameObject.Find("title").GetComponent<GUITexture>().enabled = false;
+                #region========Pause.png==============
+                GameObject.Find("delivery").GetComponent<GUITexture>().enabled = false;
                 #endregion
                 isShowMenuInGame = false;
             }
@@ -99,13 +99,12 @@ public class MenuInGame : MonoBehaviour
 
         if (isWindowQuit)
         {
-            // Both windows use id 0, so they must not be open at the same time, or they conflict.
             GUI.Window(0,new Rect(200,200,400,200),WindowQuit,string.Empty);
         }
 
         if (isWindowAudio)
         {
-            GUI.Window(0, new Rect(Screen.width / 2 - 200, Screen.height / 2 - 100, 400, 200), WindowAudio, string.Empty);
+            GUI.Window(1, new Rect(Screen.width / 2 - 200, Screen.height / 2 - 100, 400, 200), WindowAudio, string.Empty);
         }
     }
 

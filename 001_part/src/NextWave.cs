@@ -29,9 +29,8 @@ public class NextWave : MonoBehaviour
         _NextWave = GameObject.Find("wave");
 
         _Color = new Color();
-        // Color channels range from 0 to 1, so values of 194 and 255 are clamped and show as full
-        // red and full alpha.
-        _Color.r = 194;_Color.a = 255;
+        // Color channels range from 0 to 1.
+        _Color.r = 194/255f;_Color.a = 1;
         _NextWave.GetComponent<GUIText>().color = _Color;
 
         _SNextWave = "Next Wave";
@@ -42,9 +41,8 @@ public class NextWave : MonoBehaviour
     void Update()
     {
         #region========Color==============
-        // Alpha drops by 1 every frame, so from 255 it takes about 254 frames before it falls
-        // below 1 and starts to fade.
-        _Color.a--; 
+        // Alpha drops by 1/255 every frame, so the label fades out over 255 frames.
+        _Color.a -= 1/255f; 
         _NextWave.GetComponent<GUIText>().color = _Color;
         #endregion
 
@@ -57,7 +55,7 @@ public class NextWave : MonoBehaviour
             StartCoroutine(Wait1Seconds());
             _INextWave = _INextWave + 1;
             _NextWave.GetComponent<GUIText>().text = _SNextWave + " " + _INextWave.ToString();
-            _Color.a = 255; 
+            _Color.a = 1; 
         }
     }
 
