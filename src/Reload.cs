@@ -37,14 +37,14 @@ public class Reload : MonoBehaviour {
 
     }
 
-	void Destroynum_Bullet()
+	void DestroyBullet()
 	{
 		if (GameObject.Find("bullet")){
 			Destroy(GameObject.Find("bullet"));
 		}
 	}
 
-    public void DestroyOnenum_Bullet(int pos)
+    public void DestroyOneBullet(int pos)
     {
         // Looks up the object by the name of the given gui_Bullet entry; pos must be a valid
         // index.

@@ -40,7 +40,7 @@ public class Shoot : MonoBehaviour {
 			GameObject g=Instantiate(bullet,gun.transform.position,gun.transform.rotation*bullet.transform.rotation) as GameObject;
 			g.name="bullet";
 			reload.num_Bullet--;
-			reload.DestroyOnenum_Bullet(reload.num_Bullet);
+			reload.DestroyOneBullet(reload.num_Bullet);
 		}
 	}
 }
