@@ -8,11 +8,10 @@ public class AutoDestroyAudio : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        StartCoroutine(Wait1Seconds());         
+        StartCoroutine(DestroyAfterHalfSecond());         
 	}
-	IEnumerator Wait1Seconds()
+	IEnumerator DestroyAfterHalfSecond()
 	{
-		// Waits half a second, not one, before destroying this object.
 		yield return new WaitForSeconds(0.5f);
 		Destroy(gameObject);
 	}

@@ -55,7 +55,7 @@ public class Bullet : MonoBehaviour {
 			gui_Bullet[i].GetComponent<GUITexture>().pixelInset=arrayAim[i];
 		}
 	}
-	IEnumerator Wait1Second()
+	IEnumerator CreateAimOneByOne()
 	{
 		for(int i=0;i<arrayAim.Length;i++){
 		yield return new WaitForSeconds(0.01f);

@@ -7,7 +7,7 @@ public class Grenades : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Tags the prefab itself, so every clone carries boom and is found by the cleanup in
-		// Wait1Seconds.
+		// BlastForTwoSeconds.
 		bigbang.tag="boom";
 		isGrenades=false;
 	}
@@ -23,7 +23,7 @@ public class Grenades : MonoBehaviour {
 			// Stops normal fire while a grenade is used.
 			GameObject.Find("Main Camera").GetComponent<Shoot>().isShoot=false;
 			if(gameObject.name=="grenades"){
-				StartCoroutine(Wait1Seconds());
+				StartCoroutine(BlastForTwoSeconds());
 				}
 			Instantiate(bigbang,GameObject.Find("bom").transform.position,Quaternion.identity).name="boom";
 			if(GameObject.Find("text-grenades")){
@@ -42,7 +42,7 @@ public class Grenades : MonoBehaviour {
 	/// <summary>
 	/// Enables the bom collider for two seconds, then removes all boom objects.
 	/// </summary>
-	IEnumerator Wait1Seconds(){
+	IEnumerator BlastForTwoSeconds(){
 		GameObject.Find("bom").GetComponent<BoxCollider>().enabled=true;
 		yield return new WaitForSeconds(2.0f);
 		GameObject.Find("bom").GetComponent<BoxCollider>().enabled=false;

@@ -52,14 +52,14 @@ public class NextWave : MonoBehaviour
         {
             GameObject obj = Instantiate(particle, particle.transform.position, particle.transform.rotation) as GameObject;
             obj.name = "particle";
-            StartCoroutine(Wait1Seconds());
+            StartCoroutine(ClearMonstersAndParticle());
             _INextWave = _INextWave + 1;
             _NextWave.GetComponent<GUIText>().text = _SNextWave + " " + _INextWave.ToString();
             _Color.a = 1; 
         }
     }
 
-    private IEnumerator Wait1Seconds()
+    private IEnumerator ClearMonstersAndParticle()
     {
         // The reset collider is switched on for 0.1 s, which clears the monsters that touch it.
         GameObject.Find("reset").GetComponent<BoxCollider>().enabled = true;
