@@ -50,18 +50,15 @@ public class CreateMonster : MonoBehaviour {
 	/// </summary>
 	int CheckSumZombie()
 	{
-		int a=0;
-		GameObject []checkZombie=GameObject.FindGameObjectsWithTag("monster");
-		a=checkZombie.Length;
-		return a;
+		return GameObject.FindGameObjectsWithTag("monster").Length;
 	}
 	/// <summary>
 	/// For birds the last point named Posision_bird1 wins; if none matches, currentPosition keeps
 	/// its earlier value.
 	/// </summary>
-	void LoadPosition(string tyle)
+	void LoadPosition(string type)
 	{
-		if(tyle=="bird")
+		if(type=="bird")
 		{
 			for(int i=0;i<position.Length;i++)
 			{

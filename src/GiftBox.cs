@@ -41,9 +41,9 @@ public class GiftBox : MonoBehaviour {
 	{
 		if(col.gameObject.name=="bullet")
 		{
-			int quatityGrenades=int.Parse(GameObject.Find("text-grenades").GetComponent<GUIText>().text)+1;
+			int quantityGrenades=int.Parse(GameObject.Find("text-grenades").GetComponent<GUIText>().text)+1;
 			 if(GameObject.Find("text-grenades")){
-				GameObject.Find("text-grenades").GetComponent<GUIText>().text=quatityGrenades.ToString();
+				GameObject.Find("text-grenades").GetComponent<GUIText>().text=quantityGrenades.ToString();
 			}
 			AudioSource.PlayClipAtPoint(generate_pickup,GameObject.Find("Main Camera").transform.position);
 			// Hides rather than destroys the box, so Update can show it again later.
