@@ -545,20 +545,17 @@ public class XMLNode : Hash
     
     public virtual XMLNodeList GetNodeList(string path)
     {
-        XMLNode self_ = this;
-        return (self_.GetObject(path) as XMLNodeList);
+        return GetObject(path) as XMLNodeList;
     }
     
     public virtual XMLNode GetNode(string path)
     {
-        XMLNode self_1 = this;
-        return (self_1.GetObject(path) as XMLNode);
+        return GetObject(path) as XMLNode;
     }
     
     public virtual string GetValue(string path)
     {
-        XMLNode self_2 = this;
-        return (self_2.GetObject(path) as string);
+        return GetObject(path) as string;
     }
     
     /// <summary>
@@ -567,7 +564,7 @@ public class XMLNode : Hash
     /// </summary>
     private object GetObject(string path)
     {
-        string[] names = path.Split(new System.Char[]{'>'});
+        string[] names = path.Split('>');
         XMLNode node = this;
         XMLNodeList nodelist = null;
         bool iterating = false;
@@ -590,7 +587,7 @@ public class XMLNode : Hash
                 // logged and that value is returned.
                 if(value is Array)
                 {
-                    nodelist = (XMLNodeList)(value as Array);
+                    nodelist = (XMLNodeList)value;
                     iterating = true;
                 }
                 else
