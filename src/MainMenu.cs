@@ -79,7 +79,7 @@ public class MainMenu : MonoBehaviour
         {
             // Default name uses the first five characters of the device id, so it needs an id at
             // least five long.
-            username = (("Player-" + SystemInfo.deviceUniqueIdentifier.Substring(0, 5)));
+            username = "Player-" + SystemInfo.deviceUniqueIdentifier.Substring(0, 5);
         }
         // The reads start once the upload is done, so they show the new score.
         StartCoroutine_Auto(sendscore());
@@ -88,11 +88,11 @@ public class MainMenu : MonoBehaviour
     public virtual IEnumerator sendscore()
     {
         // The name is Base64-encoded, then escaped, so its '/' and '+' stay in one URL path segment.
-        System.Byte[] bytesToEncode = System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString("username", "PlayerName"));
+        byte[] bytesToEncode = System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString("username", "PlayerName"));
         string encodedText = System.Uri.EscapeDataString(System.Convert.ToBase64String(bytesToEncode));
         // Path order is device id, encoded name, top score, a fixed 0, then top level (defaulting
         // to 1).
-        string webtext = (((((((("http://leaderboard.example/leaderboardudid/savedata/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier) + "/") + encodedText) + "/") + PlayerPrefs.GetInt("top_score")) + "/0/") + PlayerPrefs.GetInt("top_level", 1)));
+        string webtext = "http://leaderboard.example/leaderboardudid/savedata/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier + "/" + encodedText + "/" + PlayerPrefs.GetInt("top_score") + "/0/" + PlayerPrefs.GetInt("top_level", 1);
         WWW request = new WWW(webtext);
         yield return request;
         StartCoroutine_Auto(getdata());
@@ -108,7 +108,7 @@ public class MainMenu : MonoBehaviour
     {
         // The "-1/3" suffix asks for rows around the player's own rank; results are written by row
         // index.
-        WWW test = new WWW((("http://leaderboard.example/leaderboardudid/index/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier) + "/aaa/-1/3"));
+        WWW test = new WWW("http://leaderboard.example/leaderboardudid/index/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier + "/aaa/-1/3");
         yield return test;
         XMLParser parser = new XMLParser();
         XMLNode node = parser.Parse(test.text);
@@ -130,7 +130,7 @@ public class MainMenu : MonoBehaviour
     public virtual IEnumerator getdataTop()
     {
         // The "1/7" suffix asks for the top rows, matching the seven slots in the _top arrays.
-        WWW test = new WWW((("http://leaderboard.example/leaderboardudid/index/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier) + "/aaa/1/7"));
+        WWW test = new WWW("http://leaderboard.example/leaderboardudid/index/monsters_hunter/" + SystemInfo.deviceUniqueIdentifier + "/aaa/1/7");
         yield return test;
         XMLParser parser = new XMLParser();
         XMLNode node = parser.Parse(test.text);
@@ -303,7 +303,7 @@ public class MainMenu : MonoBehaviour
             GUI.backgroundColor = Color.clear;
             GUI.Box(new Rect(260, 150, 440, 469), menu_bg_item);
             GUI.Label(new Rect(465, 135, 30, 20), "HELP", Textz);
-            GUI.Label(new Rect(300, 180, 400, 200), ((("Slide on your screen to kill all monsters.\nTry to live as long as possible\n\nIf you like my games, Rate it \nin Play Store! \n\n" + "Publisher:Sample Studio\n") + "\nwebsite: samplestudio.example\ncontact:contact@samplestudio.example") + "\n\n                  copyright@SampleStudio"), TextSmall);
+            GUI.Label(new Rect(300, 180, 400, 200), "Slide on your screen to kill all monsters.\nTry to live as long as possible\n\nIf you like my games, Rate it \nin Play Store! \n\n" + "Publisher:Sample Studio\n" + "\nwebsite: samplestudio.example\ncontact:contact@samplestudio.example" + "\n\n                  copyright@SampleStudio", TextSmall);
             GUI.backgroundColor = Color.clear;
             if(GUI.Button(new Rect(720, 350, 50, 50), back_btn))
             {
