@@ -12,8 +12,6 @@ public class CrosshairController : MonoBehaviour
 {
     public virtual void Update()
     {
-        int i = default( int);
-        Touch touch = default( Touch);
         Rect rect = guiTexture.pixelInset;
         // Offsets from the screen centre, so the inset must be read, changed and written back one
         // axis at a time.
@@ -22,9 +20,9 @@ public class CrosshairController : MonoBehaviour
         rect = guiTexture.pixelInset;
         rect.y = Screen.height / 2 - this.varrealy;
         guiTexture.pixelInset = rect;
-        for(i = 0; i < Input.touchCount; i += 1)
+        for(int i = 0; i < Input.touchCount; i += 1)
         {
-            touch = Input.GetTouch(i);
+            Touch touch = Input.GetTouch(i);
             // Any touch that is not a fresh press inside the crosshair resets it to AimNot, so
             // with several touches the last one decides the texture.
             if((touch.phase == TouchPhase.Began) && guiTexture.HitTest(touch.position))
