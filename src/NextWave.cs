@@ -48,7 +48,7 @@ public class NextWave : MonoBehaviour
 
         // The threshold is wave*1000 + (wave-1)*200, giving 1000, 2200, 3400 and so on; a score
         // that jumps past several thresholds starts one wave a frame.
-        if (Main_Control.scores >= _INextWave * 1000+(_INextWave-1)*200)
+        if (Main_Control.scores >= _INextWave * spaceLevel+(_INextWave-1)*200)
         {
             GameObject obj = Instantiate(particle, particle.transform.position, particle.transform.rotation) as GameObject;
             obj.name = "particle";
