@@ -23,17 +23,17 @@ public class DanMove : MonoBehaviour {
 	{
 		if(col.gameObject.tag=="metal")
 		{
-			GameObject bulletImpact=Instantiate(particle_metal,gameObject.transform.position,Quaternion.identity) as GameObject;
+			Instantiate(particle_metal,gameObject.transform.position,Quaternion.identity);
 			Destroy(gameObject);
 		}
 		else if(col.gameObject.tag=="dirt")
 		{
-            GameObject bulletImpact = Instantiate(particle_dirt, gameObject.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(particle_dirt, gameObject.transform.position, Quaternion.identity);
 			Destroy(gameObject);
 		}
 		if(col.gameObject.tag=="monster"){
 			
-            GameObject bulletImpact = Instantiate(bloodSplash, gameObject.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(bloodSplash, gameObject.transform.position, Quaternion.identity);
 
 			Destroy(gameObject);
 		}

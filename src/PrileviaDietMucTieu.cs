@@ -73,19 +73,18 @@ public class PrileviaDietMucTieu : MonoBehaviour {
 						{
 							Destroy(gameObject);
 						}
-						GameObject m=Instantiate(audioZombie,gameObject.transform.position,Quaternion.identity) as GameObject;
-						GameObject a=bum;
+						Instantiate(audioZombie,gameObject.transform.position,Quaternion.identity);
 						// Lifts the monster and its explosion 0.4 units before spawning the
 						// effect.
 						Vector3 tam=new Vector3(gameObject.transform.position.x,gameObject.transform.position.y+0.4f,gameObject.transform.position.z);
 						gameObject.transform.position=tam;
-						GameObject n=Instantiate(a,tam,Quaternion.identity) as GameObject;
+						GameObject n=Instantiate(bum,tam,Quaternion.identity) as GameObject;
 						n.name="bum";
 					}
 					else if(gameObject.name=="zombie_bird")
 					{
 						AudioSource.PlayClipAtPoint(bird_die,transform.position);
-						GameObject n=Instantiate(bum1,gameObject.transform.position,Quaternion.identity) as GameObject;
+						Instantiate(bum1,gameObject.transform.position,Quaternion.identity);
 						Destroy(gameObject);
 					}
 				
